@@ -1,0 +1,12 @@
+namespace DataModel
+{
+    /// <summary>
+    /// Holds no state; the constructor does nothing.
+    /// </summary>
+    public class KeyWords
+    {
+        public KeyWords()
+        {
+        }
+    }
+}
