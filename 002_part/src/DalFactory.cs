@@ -1,4 +1,5 @@
 using System.Reflection;
+namespace IDAL {
 public sealed class DALFactory
 {
 	/// <summary>
@@ -32,4 +33,5 @@ public sealed class DALFactory
 	{
 		return (IRegHost)Assembly.Load(Path).CreateInstance(GobalData.GetRegHostPath());
 	}
+}
 }

@@ -2,6 +2,8 @@ using DataModel;
 
 namespace PageBLL
 {
+    using DALFactory = IDAL;
+
     public delegate void Error();
 
     public class BRegHost

@@ -5,6 +5,7 @@ namespace PageBLL
     using KeyWord = System.Collections.Generic.List<string>;
     using SearchData = System.Collections.Generic.List<DSearchData>;
     using System.Threading;
+    using DALFactory = IDAL;
 
     public delegate void keyWordFinish(KeyWord KeyWords, DPageArgus PageArugs);
 
