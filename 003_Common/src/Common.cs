@@ -314,7 +314,17 @@ namespace Common
         /// <returns></returns>
         public static DataTreeNode[] GetTreeNodes(List<DataNode> list, List<DataNode> checkedList, bool sorted)
         {
-            DataTreeNode[] nodes = null;
+            DataTreeNode[] nodes = GetTreeNodes(list, sorted);
+            if (nodes != null && checkedList != null)
+            {
+                foreach (DataTreeNode node in nodes)
+                {
+                    foreach (DataNode data in checkedList)
+                    {
+                        SetTreeNodeChecked(node, data, true);
+                    }
+                }
+            }
             return nodes;
         }
         #endregion

@@ -474,7 +474,7 @@ SecurityAction.Demand, Name = "FullTrust")]
                                     Hor = " " + value;
                                     break;
                                 case 3:
-                                    Day = value + " ";
+                                    Day = value;
                                     break;
                                 // The weekday pair is dropped from the output.
                                 case 4:

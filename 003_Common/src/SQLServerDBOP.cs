@@ -174,7 +174,9 @@ namespace Common
                 
                 // The statement runs through SQLServer.DbHelperSQL, so ServerName, UserName and
                 // Password are not passed here.
+                BackupStep("开始备份", 0);
                 SQLServer.DbHelperSQL.ExecuteSql(sSql);
+                BackupStep("备份完成", 100);
                 result = true;
             }
             catch (Exception err)
@@ -212,7 +214,9 @@ namespace Common
                 // so RESTORE gets sole use. "with replace" overwrites the existing database, and
                 // the last statement brings it back online.
                 sSql = "use master;alter database " + dbName + " set offline with rollback immediate;" + "restore database " + dbName + " from disk='" + QuoteLiteral(fileName) + "' with replace;" + "alter database " + dbName + " set online";
+                RestoreStep("开始还原", 0);
                 SQLServer.DbHelperSQL.ExecuteSql(sSql);
+                RestoreStep("还原完成", 100);
 
                 result = true;
             }
