@@ -51,7 +51,7 @@ start_sql_server() {
 case "$command" in
     test)
         need mono-complete xvfb
-        dotnet build FtpSearchIXDEBEX.slnx -nologo -v q
+        dotnet build FtpSearchIXDEBEX.slnx -nologo -v q -clp:NoSummary
         start_sql_server
         if [ -z "${DISPLAY:-}" ]; then
             Xvfb :97 -nolisten tcp >/dev/null 2>&1 &
@@ -70,7 +70,7 @@ case "$command" in
         ;;
     site)
         need mono-complete nginx-light mono-fastcgi-server4
-        dotnet build FtpSearchIXDEBEX.slnx -nologo -v q
+        dotnet build FtpSearchIXDEBEX.slnx -nologo -v q -clp:NoSummary
         start_sql_server "$@"
         fastcgi-mono-server4 /applications=/:"$root/Web" /socket=tcp:127.0.0.1:9000 > data/fastcgi.log 2>&1 &
         pids+=($!)
@@ -82,7 +82,7 @@ case "$command" in
         ;;
     example)
         need mono-complete
-        dotnet build FtpSearchIXDEBEX.slnx -nologo -v q
+        dotnet build FtpSearchIXDEBEX.slnx -nologo -v q -clp:NoSummary
         start_sql_server "$@"
         mono examples/Example/bin/Debug/net48/Example.exe
         ;;
