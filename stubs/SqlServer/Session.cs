@@ -191,8 +191,7 @@ namespace SqlServerStandIn
                 cmd.CommandText = sql;
                 if (parameters != null)
                     foreach (KeyValuePair<string, object> p in parameters)
-                        if (Regex.IsMatch(sql, Regex.Escape(p.Key) + @"(?![\w$#@])", RegexOptions.IgnoreCase))
-                            cmd.Parameters.AddWithValue(p.Key, p.Value ?? DBNull.Value);
+                        cmd.Parameters.AddWithValue(p.Key, p.Value ?? DBNull.Value);
                 using (SqliteDataReader reader = cmd.ExecuteReader())
                 {
                     if (reader.FieldCount == 0)

@@ -14,7 +14,6 @@ namespace SqlServerStandIn
     {
         const byte SqlBatch = 0x01, Rpc = 0x03, Reply = 0x04, Attention = 0x06, Login7 = 0x10, PreLogin = 0x12;
         const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttention = 0x20;
-        static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
 
         readonly Stream stream;
         readonly string dataFolder;
@@ -157,7 +156,7 @@ namespace SqlServerStandIn
             string size = (requested >= 512 && requested <= 32767 ? requested : packetSize).ToString(CultureInfo.InvariantCulture);
             TokenWriter w = new TokenWriter();
             w.EnvChange(1, w.Part().BVarChar(session.Database).BVarChar("master"));
-            w.EnvChange(7, w.Part().Byte((byte)Collation.Length).Bytes(Collation).Byte(0));
+            w.EnvChange(7, w.Part().Byte((byte)TokenWriter.Collation.Length).Bytes(TokenWriter.Collation).Byte(0));
             w.EnvChange(4, w.Part().BVarChar(size).BVarChar(packetSize.ToString(CultureInfo.InvariantCulture)));
             w.Byte(0xAD).Sized(w.Part().Byte(1).Bytes(new byte[] { 0x74, 0x00, 0x00, 0x04 }).BVarChar("SqlServer stand-in").Bytes(new byte[] { 11, 0, 0x08, 0x34 }));
             w.Done(0xFD, 0, 0, 0);
@@ -329,6 +328,7 @@ namespace SqlServerStandIn
     /// <summary>Writes TDS tokens, little-endian, into a buffer.</summary>
     class TokenWriter
     {
+        public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
         readonly MemoryStream buffer = new MemoryStream();
 
         public long Length { get { return buffer.Length; } }
@@ -375,7 +375,7 @@ namespace SqlServerStandIn
                     default:
                         int column = i;
                         plp[i] = r.Rows.Exists(row => row[column] != null && Text(row[column]).Length > 4000);
-                        Byte(0xE7).UShort(plp[i] ? 0xFFFF : 8000).Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 });
+                        Byte(0xE7).UShort(plp[i] ? 0xFFFF : 8000).Bytes(Collation);
                         break;
                 }
                 BVarChar(r.Names[i]);
@@ -391,7 +391,7 @@ namespace SqlServerStandIn
 
         static string Text(object value)
         {
-            return value is byte[] ? BitConverter.ToString((byte[])value).Replace("-", "") : Convert.ToString(value, CultureInfo.InvariantCulture);
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         void Value(ColumnType type, bool plp, object value)
