@@ -57,6 +57,7 @@ case "$command" in
             Xvfb :97 -nolisten tcp >/dev/null 2>&1 &
             pids+=($!)
             export DISPLAY=:97
+            for _ in $(seq 50); do [ -e /tmp/.X11-unix/X97 ] && break; sleep 0.1; done
         fi
         runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
         status=0
