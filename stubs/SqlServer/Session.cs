@@ -81,9 +81,8 @@ namespace SqlServerStandIn
 
         void Use(string database)
         {
-            string file = FileOf(dataFolder, database);
-            if (!File.Exists(file) && !string.Equals(database, "master", StringComparison.OrdinalIgnoreCase))
-                throw new SqlServerError(911, "Database '" + database + "' does not exist. Make sure that the name is entered correctly.");
+            // master is made on its first use; any other database must exist.
+            string file = string.Equals(database, "master", StringComparison.OrdinalIgnoreCase) ? FileOf(dataFolder, database) : ExistingFile(database);
             Close();
             connection = Open(file);
             Database = Path.GetFileNameWithoutExtension(file);
