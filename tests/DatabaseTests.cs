@@ -53,6 +53,9 @@ namespace Tests
             List<string> databases = op.GetDatabaseList();
             Assert.Contains("IXDEBEX", databases);
             Assert.Contains("FtpSearch", databases);
+
+            op.Password = "SA";
+            Assert.Contains("'sa'", Assert.Throws<Exception>(() => op.GetDatabaseList()).Message);
         }
     }
 }

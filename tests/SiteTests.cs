@@ -136,7 +136,7 @@ namespace Tests
             regHost.Exist += () => events.Add("Exist");
             regHost.Finish += () => events.Add("Finish");
             regHost.InsertToTemp(new DRegHost("127.0.0.9", 21, "Anonymous", "Anonymous"));
-            regHost.InsertToTemp(new DRegHost("127.0.0.9", 21, "Anonymous", "Anonymous"));
+            regHost.InsertToTemp(new DRegHost("127.0.0.9", 21, "anonymous", "Anonymous"));
             regHost.InsertToTemp(new DRegHost("127.0.0.256", 21, "Anonymous", "Anonymous"));
             regHost.InsertToTemp(new DRegHost("127.0.0.9", 21, "", "Anonymous"));
             Assert.Equal(new[] { "Finish", "Exist", "FineError", "FineError" }, events);

@@ -1,8 +1,9 @@
 // Stands in for Microsoft SQL Server, which this machine lacks: a small TDS server on 127.0.0.1 that
 // hands each statement on to SQLite, one SQLite file per database in the data folder, and answers
 // the SQL Server Browser's request on UDP 1434.
-//   dotnet SqlServer.dll --data DIR [--port 1433] [--script DB=FILE]...
-// Each --script runs a T-SQL script into database DB before the server listens, as sqlcmd would.
+//   dotnet SqlServer.dll --data DIR [--port 1433] [--login USER=PASSWORD] [--script DB=FILE]...
+// Its one login is sa with password sa unless --login names another. Each --script runs a T-SQL
+// script into database DB before the server listens, as sqlcmd would.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,6 +20,7 @@ namespace SqlServerStandIn
         {
             string dataFolder = null;
             int port = 1433;
+            string[] login = { "sa", "sa" };
             List<string[]> scripts = new List<string[]>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
@@ -26,13 +28,14 @@ namespace SqlServerStandIn
                 {
                     case "--data": dataFolder = Path.GetFullPath(args[i + 1]); break;
                     case "--port": port = int.Parse(args[i + 1]); break;
+                    case "--login": login = args[i + 1].Split('=', 2); break;
                     case "--script": scripts.Add(args[i + 1].Split('=', 2)); break;
                     default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
                 }
             }
-            if (dataFolder == null || args.Length % 2 != 0)
+            if (dataFolder == null || args.Length % 2 != 0 || login.Length != 2)
             {
-                Console.Error.WriteLine("usage: SqlServer --data DIR [--port N] [--script DB=FILE]...");
+                Console.Error.WriteLine("usage: SqlServer --data DIR [--port N] [--login USER=PASSWORD] [--script DB=FILE]...");
                 return 2;
             }
             Directory.CreateDirectory(dataFolder);
@@ -60,7 +63,7 @@ namespace SqlServerStandIn
             {
                 TcpClient client = listener.AcceptTcpClient();
                 client.NoDelay = true;
-                TdsConnection connection = new TdsConnection(client.GetStream(), dataFolder);
+                TdsConnection connection = new TdsConnection(client.GetStream(), dataFolder, login[0], login[1]);
                 new Thread(connection.Run) { IsBackground = true }.Start();
             }
         }

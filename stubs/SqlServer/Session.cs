@@ -1,7 +1,8 @@
 // Stands in for Microsoft SQL Server: one client session, which runs T-SQL on SQLite, one SQLite
 // file per database in the data folder. Only the T-SQL that this project sends and SQLite does not
 // speak is translated: top(n), getdate(), LIKE with SQL Server's patterns, use, backup, restore,
-// alter database ... set offline/online and sys.databases.
+// alter database ... set offline/online and sys.databases; the text columns that create table
+// declares compare without regard to case, as in SQL Server's default collation.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -36,6 +37,8 @@ namespace SqlServerStandIn
         static readonly Regex SysDatabases = new Regex(@"^select\s+name\s+from\s+(master\.)?sys\.databases$", Options);
         static readonly Regex SelectTop = new Regex(@"^(select\s+(?:distinct\s+)?)top\s*(?:\(\s*(\d+)\s*\)|(\d+))", Options);
         static readonly Regex GetDate = new Regex(@"\bgetdate\s*\(\s*\)", Options);
+        // The text type of each column that a create table declares.
+        static readonly Regex TextColumn = new Regex(@"(?<=^create\s+table\b.*[(,]\s*(?:\[[^\]]*\]|[\w$#@]+)\s+)n?(?:var)?(?:char|text)\b(?:\s*\([^)]*\))?", Options);
         static readonly Dictionary<string, Regex> LikePatterns = new Dictionary<string, Regex>();
 
         readonly string dataFolder;
@@ -76,6 +79,7 @@ namespace SqlServerStandIn
             SqliteConnection c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false }.ToString());
             c.Open();
             c.CreateFunction("like", (object pattern, object value) => Like(pattern, value));
+            c.CreateCollation("NOCASE", (x, y) => string.Compare(x, y, StringComparison.OrdinalIgnoreCase));
             return c;
         }
 
@@ -165,6 +169,8 @@ namespace SqlServerStandIn
         static string Translate(string statement)
         {
             statement = GetDate.Replace(statement, "datetime('now','localtime')");
+            // SQL Server's default collation compares text without regard to case.
+            statement = TextColumn.Replace(statement, "$0 collate nocase");
             Match top = SelectTop.Match(statement);
             if (top.Success)
                 statement = top.Groups[1].Value + statement.Substring(top.Length) + " limit " + (top.Groups[2].Success ? top.Groups[2].Value : top.Groups[3].Value);
@@ -333,14 +339,16 @@ namespace SqlServerStandIn
         }
     }
 
-    /// <summary>An error as SQL Server reports it: its number and message.</summary>
+    /// <summary>An error as SQL Server reports it: its number, message and class (severity).</summary>
     class SqlServerError : Exception
     {
         public int Number { get; private set; }
+        public byte Class { get; private set; }
 
-        public SqlServerError(int number, string message) : base(message)
+        public SqlServerError(int number, string message, byte errorClass = 16) : base(message)
         {
             Number = number;
+            Class = errorClass;
         }
     }
 }

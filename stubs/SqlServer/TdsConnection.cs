@@ -16,14 +16,16 @@ namespace SqlServerStandIn
         const ushort DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttention = 0x20;
 
         readonly Stream stream;
-        readonly string dataFolder;
+        readonly string dataFolder, user, password;
         int packetSize = 4096;
         Session session;
 
-        public TdsConnection(Stream stream, string dataFolder)
+        public TdsConnection(Stream stream, string dataFolder, string user, string password)
         {
             this.stream = stream;
             this.dataFolder = dataFolder;
+            this.user = user;
+            this.password = password;
         }
 
         public void Run()
@@ -144,8 +146,18 @@ namespace SqlServerStandIn
         {
             int requested = BitConverter.ToInt32(login, 8);
             string database = Encoding.Unicode.GetString(login, BitConverter.ToUInt16(login, 68), BitConverter.ToUInt16(login, 70) * 2);
+            string name = Encoding.Unicode.GetString(login, BitConverter.ToUInt16(login, 40), BitConverter.ToUInt16(login, 42) * 2);
+            // Each password byte is sent with its two 4-bit halves swapped, then XORed with 0xA5.
+            byte[] secret = new byte[BitConverter.ToUInt16(login, 46) * 2];
+            for (int i = 0; i < secret.Length; i++)
+            {
+                int b = login[BitConverter.ToUInt16(login, 44) + i] ^ 0xA5;
+                secret[i] = (byte)((b << 4) | (b >> 4));
+            }
             try
             {
+                if (!string.Equals(name, user, StringComparison.OrdinalIgnoreCase) || Encoding.Unicode.GetString(secret) != password)
+                    throw new SqlServerError(18456, "Login failed for user '" + name + "'.", 14);
                 session = new Session(dataFolder, database);
             }
             catch (SqlServerError e)
@@ -356,7 +368,7 @@ namespace SqlServerStandIn
         public TokenWriter Error(SqlServerError e)
         {
             string message = e.Message.Length > 4000 ? e.Message.Substring(0, 4000) : e.Message;
-            return Byte(0xAA).Sized(Part().Int(e.Number).Byte(1).Byte(16).UShort(message.Length).Unicode(message).BVarChar("SqlServer stand-in").BVarChar("").Int(1));
+            return Byte(0xAA).Sized(Part().Int(e.Number).Byte(1).Byte(e.Class).UShort(message.Length).Unicode(message).BVarChar("SqlServer stand-in").BVarChar("").Int(1));
         }
 
         public TokenWriter ResultSet(StatementResult r)
