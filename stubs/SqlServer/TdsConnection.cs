@@ -148,10 +148,11 @@ namespace SqlServerStandIn
             string database = Encoding.Unicode.GetString(login, BitConverter.ToUInt16(login, 68), BitConverter.ToUInt16(login, 70) * 2);
             string name = Encoding.Unicode.GetString(login, BitConverter.ToUInt16(login, 40), BitConverter.ToUInt16(login, 42) * 2);
             // Each password byte is sent with its two 4-bit halves swapped, then XORed with 0xA5.
+            int secretStart = BitConverter.ToUInt16(login, 44);
             byte[] secret = new byte[BitConverter.ToUInt16(login, 46) * 2];
             for (int i = 0; i < secret.Length; i++)
             {
-                int b = login[BitConverter.ToUInt16(login, 44) + i] ^ 0xA5;
+                int b = login[secretStart + i] ^ 0xA5;
                 secret[i] = (byte)((b << 4) | (b >> 4));
             }
             try
