@@ -44,14 +44,14 @@ namespace Tests
             Assert.True(ModulePermission.HasModulePermission(full, mine, ModuleID.BuyManage, true));
             Assert.False(ModulePermission.HasModulePermission(full, mine, ModuleID.BuyManage, false));
             Assert.False(ModulePermission.HasModulePermission(full, mine, ModuleID.SellManage, true));
-            // A null entry, as an unknown number in UserACL gives, denies.
+            // A null entry in a given list denies.
             Assert.False(ModulePermission.HasModulePermission(new List<DataNode> { null }, ModuleID.AddBuyIn));
         }
 
         [Fact]
         public void UserModuleListFromTheDatabase()
         {
-            DbHelperSQL.ExecuteSql("insert into sys_User (UserID, UserName, UserACL) values (21, 'clerk', '11,111');" +
+            DbHelperSQL.ExecuteSql("insert into sys_User (UserID, UserName, UserACL) values (21, 'clerk', '11,9999,111');" +
                 "insert into sys_User (UserID, UserName, UserACL) values (22, 'typo', '11,')");
 
             Assert.Equal(ModulePermission.SysModuleList.Count, ModulePermission.GetUserModuleList(1).Count);

@@ -632,9 +632,11 @@ namespace BLLWork
                         for (int i = 0; i < ss.Length; i++)
                         {
                             m = int.Parse(ss[i]);
-                            // A number with no matching module is added as a null entry. Later
-                            // NodeID reads on that entry throw.
-                            ret.Add(GetModuleDataNode(m));
+                            // A number with no matching module is skipped, so the rights after it
+                            // still count.
+                            Common.DataNode dataNode = GetModuleDataNode(m);
+                            if (dataNode != null)
+                                ret.Add(dataNode);
                         }
                     }
                 }
@@ -676,8 +678,7 @@ namespace BLLWork
         /// <returns>true表示拥有权限，false表示不具备</returns>
         public static bool HasModulePermission(int userID, ModuleID moduleID)
         {
-            // Any failure, including a null entry in the user's list, gives false, so an error
-            // always denies access.
+            // Any failure gives false, so an error always denies access.
             bool ret = false;
             try
             {
