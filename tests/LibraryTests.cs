@@ -126,13 +126,14 @@ namespace Tests
         }
 
         [Fact]
-        public void RandomStringIsTheTimeOneToThreeMillisecondsOn()
+        public void RandomStringIsDigitsAndNotTheClock()
         {
             long before = DateTime.Now.Ticks;
             string random = GenRandom.GetRandomStr();
             long after = DateTime.Now.Ticks;
             Assert.Matches("^[0-9]+$", random);
-            Assert.InRange(long.Parse(random), before + 10010, after + 29980);
+            Assert.NotInRange(long.Parse(random), before, after + 29980);
+            Assert.NotEqual(random, GenRandom.GetRandomStr());
         }
     }
 }

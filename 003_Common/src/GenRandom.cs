@@ -17,10 +17,13 @@ namespace Common
             string RandomStr = "";
             try
             {
-                // This adds 10,010 to 29,980 ticks (about 1–3 ms) to the current time. The result
-                // is a string of decimal digits.
-                long nowTicek = DateTime.Now.Ticks + new Random().Next(1, 1000) * 10 + new Random().Next(1000, 2000) * 10;
-                RandomStr = nowTicek.ToString();
+                // Eight bytes from the cryptographic generator, kept non-negative, so calls close
+                // together neither repeat nor follow the clock. The result is a string of decimal
+                // digits.
+                byte[] bytes = new byte[8];
+                using (RandomNumberGenerator generator = RandomNumberGenerator.Create())
+                    generator.GetBytes(bytes);
+                RandomStr = (BitConverter.ToInt64(bytes, 0) & long.MaxValue).ToString();
             }
             catch (Exception)
             {
