@@ -180,9 +180,9 @@ public class PageMaker:IPageMaker
             else
             {
                 if (Convert.ToInt32(highlight) > 0 && Convert.ToInt32(highlight) < 255)
-                    retString = retString + "%" + Convert.ToInt32(highlight).ToString("X");
+                    retString = retString + "%" + Convert.ToInt32(highlight).ToString("X2");
                 else
-                    retString = retString + "%u" + Convert.ToInt32(highlight).ToString("X");
+                    retString = retString + "%u" + Convert.ToInt32(highlight).ToString("X4");
             }
         }
         return retString;
