@@ -32,7 +32,8 @@ namespace Tests
                 "insert into Files values (2, 1, 'movie.avi', '/pub/电影/', 7340032, 1);" +
                 "insert into Files values (3, 2, '电影', '/', 4096, 1);" +
                 "insert into Files values (4, 2, '电影介绍.txt', '/docs/', 12, -1);" +
-                "insert into Files values (5, 2, '音乐.mp3', '/', 12, 3)";
+                "insert into Files values (5, 2, '音乐.mp3', '/', 12, 3);" +
+                "insert into Files values (6, 1, 'unsized.iso', '/', null, -1)";
             for (int i = 0; i < 45; i++)
                 rows += ";insert into Files values (" + (100 + i) + ", 1, 'song" + i.ToString("d2") + ".mp3', '/music/', 1000, 3)";
             Ftp(rows);
@@ -102,6 +103,8 @@ namespace Tests
             Assert.Equal(new[] { "KeyWordErrorOrNull" }, new Page("type=4&kw=+&strlin=0&ip=0").Events);
             Assert.Equal(new[] { "SearchNoData" }, new Page("type=4&kw=nothing&strlin=0&ip=0").Events);
             Assert.Equal(new[] { "ArgsError" }, new Page("type=9&kw=song&strlin=0&ip=0").Events);
+            // A row that cannot be read ends the search instead of the process.
+            Assert.Equal(new[] { "SearchNoData" }, new Page("type=4&kw=unsized.iso&strlin=0&ip=0").Events);
         }
 
         [Fact]
@@ -140,6 +143,10 @@ namespace Tests
             regHost.InsertToTemp(new DRegHost("127.0.0.256", 21, "Anonymous", "Anonymous"));
             regHost.InsertToTemp(new DRegHost("127.0.0.9", 21, "", "Anonymous"));
             Assert.Equal(new[] { "Finish", "Exist", "FineError", "FineError" }, events);
+            // Each check gives its connection back to the pool of 100.
+            for (int i = 0; i < 100; i++)
+                regHost.InsertToTemp(new DRegHost("127.0.0.9", 21, "Anonymous", "Anonymous"));
+            Assert.Equal(104, events.Count);
         }
 
         [Fact]

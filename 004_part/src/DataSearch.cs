@@ -77,60 +77,72 @@ public class DataSearch : IDataSearch
 
     private void ThreadRuning()
     {
-        SqlDataReader FirstReturnReader;
-        conn.Open();
-        // Folders (type 0) from the exact-name search are set aside to feed the path search below.
-        FirstReturnReader = getDataReader(MakeFileSelect(), true);
-
-        InsertSave(FirstReturnReader, false);
-        conn.Close();
-
-        // For type 0 the folders are shown first; for other types they are added last.
-        if (SearchType == "0")
+        try
         {
-            insertDocToFile();
-        }
-        // Each stage stops once MaxLine rows are collected, and later stages are skipped.
-        if (SaveData.Count >= GobalData.GetMaxLine())
-        {
-            ThreadFinish = true;
-            return;
-        }
-
-        // Finds files whose path starts inside one of the matched folders.
-        string sqlStr = MakeSqlCondition(SaveDocumentData);
-        if (sqlStr != "")
-        {
+            SqlDataReader FirstReturnReader;
             conn.Open();
-            SqlDataReader readFocusReturn = getDataReader(sqlStr, false);
-            InsertSave(readFocusReturn, true);
-            conn.Close();
-        }
-        if (SaveData.Count >= GobalData.GetMaxLine())
-        {
-            ThreadFinish = true;
-            return;
-        }
+            // Folders (type 0) from the exact-name search are set aside to feed the path search below.
+            FirstReturnReader = getDataReader(MakeFileSelect(), true);
 
-        string sqlStr2 = MakeSqlCondition(SegedSearchKeyword);
-        if (sqlStr2 != "")
-        {
-            conn.Open();
-            SqlDataReader readFocusReturn2 = getDataReader(sqlStr2, false);
-            InsertSave(readFocusReturn2, true);
+            InsertSave(FirstReturnReader, false);
             conn.Close();
-        }
-        if (SaveData.Count >= GobalData.GetMaxLine())
-        {
-            ThreadFinish = true;
-            return;
-        }
 
-        if (SearchType != "0")
-        {
-            insertDocToFile();
+            // For type 0 the folders are shown first; for other types they are added last.
+            if (SearchType == "0")
+            {
+                insertDocToFile();
+            }
+            // Each stage stops once MaxLine rows are collected, and later stages are skipped.
+            if (SaveData.Count >= GobalData.GetMaxLine())
+            {
+                ThreadFinish = true;
+                return;
+            }
+
+            // Finds files whose path starts inside one of the matched folders.
+            string sqlStr = MakeSqlCondition(SaveDocumentData);
+            if (sqlStr != "")
+            {
+                conn.Open();
+                SqlDataReader readFocusReturn = getDataReader(sqlStr, false);
+                InsertSave(readFocusReturn, true);
+                conn.Close();
+            }
+            if (SaveData.Count >= GobalData.GetMaxLine())
+            {
+                ThreadFinish = true;
+                return;
+            }
+
+            string sqlStr2 = MakeSqlCondition(SegedSearchKeyword);
+            if (sqlStr2 != "")
+            {
+                conn.Open();
+                SqlDataReader readFocusReturn2 = getDataReader(sqlStr2, false);
+                InsertSave(readFocusReturn2, true);
+                conn.Close();
+            }
+            if (SaveData.Count >= GobalData.GetMaxLine())
+            {
+                ThreadFinish = true;
+                return;
+            }
+
+            if (SearchType != "0")
+            {
+                insertDocToFile();
+            }
+            ThreadFinish = true;
         }
-        ThreadFinish = true;
+        catch (Exception)
+        {
+            // A failed connection, query or row read ends the search with the rows found so far.
+        }
+        finally
+        {
+            conn.Close();
+            ThreadFinish = true;
+        }
     }
     private void insertDocToFile()
     {

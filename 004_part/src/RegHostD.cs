@@ -10,9 +10,17 @@ public class RegHostD : IRegHost
     bool IRegHost.IsExist(DRegHost regHost)
     {
         //检查已经获得到的IP地址表
-        if (CheckGetedFTPTable(regHost) || CheckRegHostTemp(regHost))
-            return true;
-        return false;
+        conn.Open();
+        try
+        {
+            if (CheckGetedFTPTable(regHost) || CheckRegHostTemp(regHost))
+                return true;
+            return false;
+        }
+        finally
+        {
+            conn.Close();
+        }
     }
 
     bool IRegHost.IsCorrect(DRegHost regHost)
@@ -46,12 +54,17 @@ public class RegHostD : IRegHost
     void IRegHost.InsertToTemp(DRegHost regHost)
     {
         string RegSql = "INSERT INTO REGHOSTTEMP(IPADDRESS,IPPORT,USERNAME,PASSWORD) VALUES(@IPAddress,@Port,@UserName,@PassWord)";
-        // Uses the connection opened in the constructor and closes it afterwards, so this instance
-        // can run no further queries.
         SqlCommand cmm = new SqlCommand(RegSql, conn);
         AddHostParameters(cmm, regHost);
-        cmm.ExecuteNonQuery();
-        conn.Close();
+        conn.Open();
+        try
+        {
+            cmm.ExecuteNonQuery();
+        }
+        finally
+        {
+            conn.Close();
+        }
     }
     #region 私有逻辑
     private bool CheckIP(string strIP)
@@ -87,7 +100,7 @@ public class RegHostD : IRegHost
 
     private bool CheckPort(int strPort)
     {
-        if (strPort >= 0 && strPort <= 65532)
+        if (strPort >= 0 && strPort <= 65535)
             return true;
 
         return false;
@@ -140,12 +153,12 @@ public class RegHostD : IRegHost
     #endregion
 
     /// <summary>
-    /// Opened in the constructor and shared by every query on this instance.
+    /// Shared by every query on this instance; IsExist and InsertToTemp each open it and close it
+    /// again, so it goes back to the pool whichever way they end.
     /// </summary>
     SqlConnection conn = new SqlConnection(GobalData.GetConnectionString());
     public RegHostD()
     {
-        conn.Open();
     }
     #endregion
 }
