@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>E5 database backup and restore, E6 SQL Servers and their databases.</summary>
+    /// <summary>Database backup and restore, and the SQL Servers with their databases.</summary>
     public class DatabaseTests
     {
         static string Remarks()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>E7 lock and key programming, against the stand-in programmer on COM3.</summary>
+    /// <summary>Lock and key programming, against the stand-in programmer on COM3.</summary>
     public class KeyLockTests
     {
         const string Port = "COM3";

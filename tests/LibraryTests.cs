@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>E1 module tree and permissions, E2 tree helpers, E8 random string.</summary>
+    /// <summary>Module tree and permissions, tree helpers and the random string.</summary>
     public class LibraryTests
     {
         // A (1) holds B (2, shown second) and D (4, shown first); C (3) is under B.

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>S1-S4 through BResult, BRegHost and BDeepSearch as the pages join them.</summary>
+    /// <summary>Search, paging, the host list and host registration, through BResult, BRegHost and BDeepSearch as the pages join them.</summary>
     public class SiteTests
     {
         static bool loaded;

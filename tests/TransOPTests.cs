@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>E3 busy checks before a delete, E4 document numbers.</summary>
+    /// <summary>Busy checks before a delete, and document numbers.</summary>
     public class TransOPTests
     {
         static bool loaded;
