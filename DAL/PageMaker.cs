@@ -171,18 +171,18 @@ public class PageMaker:IPageMaker
         // a space becomes %20.
         char[] ChChar = KeyWord.ToCharArray();
         string retString = "";
-        foreach (char highlight in ChChar)
+        foreach (char keyChar in ChChar)
         {
-            if ((highlight >= 'a' && highlight <= 'z') || (highlight >= 'A' && highlight <= 'Z'))
+            if ((keyChar >= 'a' && keyChar <= 'z') || (keyChar >= 'A' && keyChar <= 'Z'))
             {
-                retString += highlight;
+                retString += keyChar;
             }
             else
             {
-                if (Convert.ToInt32(highlight) > 0 && Convert.ToInt32(highlight) < 255)
-                    retString = retString + "%" + Convert.ToInt32(highlight).ToString("X2");
+                if (Convert.ToInt32(keyChar) > 0 && Convert.ToInt32(keyChar) < 255)
+                    retString = retString + "%" + Convert.ToInt32(keyChar).ToString("X2");
                 else
-                    retString = retString + "%u" + Convert.ToInt32(highlight).ToString("X4");
+                    retString = retString + "%u" + Convert.ToInt32(keyChar).ToString("X4");
             }
         }
         return retString;

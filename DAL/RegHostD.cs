@@ -86,9 +86,9 @@ public class RegHostD : IRegHost
         }
         try
         {
-            foreach (string flag in strTemp)
-                if (Convert.ToInt32(flag) < 0
-                    || Convert.ToInt32(flag) > 255 || flag == null)
+            foreach (string part in strTemp)
+                if (Convert.ToInt32(part) < 0
+                    || Convert.ToInt32(part) > 255 || part == null)
                     return false;
         }
         catch
@@ -98,9 +98,9 @@ public class RegHostD : IRegHost
         return true;
     }
 
-    private bool CheckPort(int strPort)
+    private bool CheckPort(int port)
     {
-        if (strPort >= 0 && strPort <= 65535)
+        if (port >= 0 && port <= 65535)
             return true;
 
         return false;

@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 
 public class WordMemoryReader
 {
-    private string FilePath = null;
+    private string TableName = null;
     private List<String> Words = null;
     private int now;
     private int Count;
@@ -14,24 +14,24 @@ public class WordMemoryReader
     /// and reused after that.
     /// </summary>
     private static Dictionary<string, List<string>> SaveData = new Dictionary<string, List<string>>();
-    public WordMemoryReader(string FilePath)
+    public WordMemoryReader(string TableName)
     {
-        this.FilePath = FilePath;
-        if (SaveData.ContainsKey(FilePath) == false)
+        this.TableName = TableName;
+        if (SaveData.ContainsKey(TableName) == false)
         {
             Words = new List<string>();
             SqlConnection conn = new SqlConnection(GobalData.GetConnectionString());
-            // FilePath is used as a table name, and the first column of each row must be a string.
-            SqlCommand cmd = new SqlCommand("select * from " + FilePath, conn);
+            // The first column of each row must be a string.
+            SqlCommand cmd = new SqlCommand("select * from " + TableName, conn);
             conn.Open();
             SqlDataReader dr = cmd.ExecuteReader();
             while (dr.Read())
                 Words.Add(dr.GetString(0));
             conn.Close();
-            SaveData.Add(FilePath, Words);
+            SaveData.Add(TableName, Words);
         }
         else
-            SaveData.TryGetValue(FilePath, out Words);
+            SaveData.TryGetValue(TableName, out Words);
         // Each reader starts at the first word, even when the list came from the cache.
         now = 0;
         Count = Words.Count;

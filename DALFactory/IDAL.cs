@@ -10,7 +10,7 @@ namespace IDAL
     /// </summary>
     public interface IDataSearch
     {
-        void SelectByKeyword(List<string> KeyWords, DPageArgus pageArugs);
+        void SelectByKeyword(List<string> KeyWords, DPageArgus pageArgus);
         void WaitFor();
         Thread GetStopThread();
         IList<DSearchData> GetSearchData();

@@ -7,7 +7,7 @@ namespace PageBLL
     using System.Threading;
     using DALFactory = IDAL;
 
-    public delegate void keyWordFinish(KeyWord KeyWords, DPageArgus PageArugs);
+    public delegate void keyWordFinish(KeyWord KeyWords, DPageArgus PageArgus);
 
     public delegate void Errors();
 
@@ -110,9 +110,9 @@ namespace PageBLL
 
         public string GetFootHTML(int totalLine, DPageArgus pageArgus)
         {
-            DALFactory.IPageMaker ipageKaker = BResultDAL.CreatePageMaker();
+            DALFactory.IPageMaker ipageMaker = BResultDAL.CreatePageMaker();
 
-            return ipageKaker.GetFootHTML(totalLine, pageArgus);
+            return ipageMaker.GetFootHTML(totalLine, pageArgus);
         }
 
         public string GetBodyHtml(SearchData SearchData, KeyWord KeyWords, DPageArgus PageArgs)
