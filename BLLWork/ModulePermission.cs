@@ -602,7 +602,6 @@ namespace BLLWork
             try
             {
                 DataSet ds = null;
-                IXDEBEX.BLL.sys_User suser=new IXDEBEX.BLL.sys_User();
                 // UserACL holds comma-separated module numbers, each matching a ModuleID value.
                 ds = DbHelperSQL.Query("select UserName,UserACL from sys_User where UserID="+userID);
                 string userName=ds.Tables[0].Rows[0]["UserName"].ToString();
@@ -619,7 +618,6 @@ namespace BLLWork
                 else
                 {
                     ret = new List<Common.DataNode>();
-                    ret.Clear();
 
                     // An empty UserACL yields an empty list rather than null, so callers can tell
                     // "no rights" apart from "lookup failed".

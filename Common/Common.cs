@@ -236,7 +236,7 @@ namespace Common
                     subNodes.Sort();
                     foreach (DataNode DN in subNodes)
                     {
-                        TreeNode subNode = (TreeNode)GetTreeNode(list, DN, sorted);
+                        TreeNode subNode = GetTreeNode(list, DN, sorted);
                         root.Nodes.Add(subNode);
                     }
                 }
@@ -246,7 +246,7 @@ namespace Common
                     {
                         if (DN.ParentNodeID == node.NodeID)
                         {
-                            TreeNode subNode = (TreeNode)GetTreeNode(list, DN, sorted);
+                            TreeNode subNode = GetTreeNode(list, DN, sorted);
                             root.Nodes.Add(subNode);
                         }
                     }

@@ -21,7 +21,6 @@ public class DataSearch : IDataSearch
     private List<DSearchData> SaveDocumentData;
     private Boolean ThreadFinish;
     private SqlConnection conn = new SqlConnection(SqlConnString);
-    private SqlCommand cmd = new SqlCommand();
 
     public Thread SearchThread = null;
 
@@ -33,10 +32,10 @@ public class DataSearch : IDataSearch
         SegedSearchKeyword = new List<string>();
     }
 
-    void IDataSearch.SelectByKeyword(List<string> KeyWords, DPageArgus pageArugs)
+    void IDataSearch.SelectByKeyword(List<string> KeyWords, DPageArgus pageArgus)
     {
-        this.SearchIP = pageArugs.IPAddress;
-        this.SearchType = pageArugs.FileType;
+        this.SearchIP = pageArgus.IPAddress;
+        this.SearchType = pageArgus.FileType;
 
 
         // An empty list finishes at once and starts no thread, so GetStopThread then returns null.
@@ -53,7 +52,7 @@ public class DataSearch : IDataSearch
         if (KeyWords.Count > 0)
             SegedSearchKeyword = KeyWords;
 
-        SearchThread = new Thread(new ThreadStart(ThreadRuning));
+        SearchThread = new Thread(new ThreadStart(ThreadRunning));
         SearchThread.Start();
     }
 
@@ -75,7 +74,7 @@ public class DataSearch : IDataSearch
         return SearchThread;
     }
 
-    private void ThreadRuning()
+    private void ThreadRunning()
     {
         try
         {
@@ -146,11 +145,10 @@ public class DataSearch : IDataSearch
     }
     private void insertDocToFile()
     {
-        foreach(DSearchData all in SaveDocumentData)
+        foreach(DSearchData folder in SaveDocumentData)
         {
-            SaveData.Add(all);
+            SaveData.Add(folder);
         }
-        return;
     }
     private string MakeFileSelect()
     {
@@ -184,12 +182,12 @@ public class DataSearch : IDataSearch
         // % and [ are bracketed so that they match literally in LIKE, and quotes are doubled;
         // other characters stay as they are.
         Regex reg = new Regex(@"([\[%'])");
-        MatchEvaluator evaluntor = new MatchEvaluator(RegFilePath);
+        MatchEvaluator evaluator = new MatchEvaluator(RegFilePath);
         int count = 0;
         string retThing = "";
         Boolean isSegWord = false;
         // The list type decides whether the strings are name prefixes or folder paths.
-        if (obj.GetType() == (new List<String>()).GetType())
+        if (obj.GetType() == typeof(List<String>))
         {
             List<String> objs = (List<String>)obj;
             count = objs.Count;
@@ -214,10 +212,10 @@ public class DataSearch : IDataSearch
             }
             else
             {
-                DSearchData currentString = SaveDocumentData[i];
+                DSearchData currentFolder = SaveDocumentData[i];
                 retThing = retThing + "FilePath Like '"
-                    + reg.Replace(currentString.FilePath, evaluntor) 
-                    + reg.Replace(currentString.FileName, evaluntor) 
+                    + reg.Replace(currentFolder.FilePath, evaluator) 
+                    + reg.Replace(currentFolder.FileName, evaluator) 
                     + "%' ";
             }
             if (i >= 0 && i < count - 1)
@@ -258,19 +256,19 @@ public class DataSearch : IDataSearch
     }
 
 
-    private void InsertSave(SqlDataReader FirstReturnReader, Boolean isAll)
+    private void InsertSave(SqlDataReader reader, Boolean isAll)
     {
-        while (FirstReturnReader.Read())
+        while (reader.Read())
         {
-            DSearchData NewSearchData = new DSearchData(FirstReturnReader.GetString(4),
-                FirstReturnReader.GetString(5),
-                FirstReturnReader.GetString(0),
-                FirstReturnReader.GetInt32(1),
-                FirstReturnReader.GetInt64(6),
-                FirstReturnReader.GetString(2),
-                FirstReturnReader.GetString(3),
-                FirstReturnReader.GetInt32(7),
-                ConvFileType(FirstReturnReader.GetInt32(7)));
+            DSearchData NewSearchData = new DSearchData(reader.GetString(4),
+                reader.GetString(5),
+                reader.GetString(0),
+                reader.GetInt32(1),
+                reader.GetInt64(6),
+                reader.GetString(2),
+                reader.GetString(3),
+                reader.GetInt32(7),
+                ConvFileType(reader.GetInt32(7)));
             // On the first pass folders go to SaveDocumentData rather than the results; later
             // passes keep every row.
             if (NewSearchData.FileTypeID == 0 && isAll == false)

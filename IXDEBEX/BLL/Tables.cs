@@ -132,11 +132,4 @@ namespace IXDEBEX.BLL
 	{
 		public base_Employee() : base("base_Employee") { }
 	}
-
-	/// <summary>
-	/// 操作员
-	/// </summary>
-	public class sys_User
-	{
-	}
 }
