@@ -57,7 +57,7 @@ SecurityAction.Demand, Name = "FullTrust")]
             try
             {
                 string strComNum = "";
-                bool DoubleOut = false;
+                bool Found = false;
 
                 //从COM1到COM16依次查找
                 for (int i = 1; i < 17; i++)
@@ -71,7 +71,7 @@ SecurityAction.Demand, Name = "FullTrust")]
                     {
                         // A valid lock reply is enough, so the key probe is skipped for this port.
                         ComName = strComNum;
-                        DoubleOut = true;
+                        Found = true;
                         break;
                     }
 
@@ -81,12 +81,12 @@ SecurityAction.Demand, Name = "FullTrust")]
                         // This is reached only when the lock probe returned null on this port. A
                         // port counts as found when either probe succeeds.
                         ComName = strComNum;
-                        DoubleOut = true;
+                        Found = true;
                         break;
                     }
                 }
 
-                if (DoubleOut == false)
+                if (Found == false)
                 {
                     ComName = null;
                 }
