@@ -94,7 +94,6 @@ public class DataSearch : IDataSearch
             // Each stage stops once MaxLine rows are collected, and later stages are skipped.
             if (SaveData.Count >= GobalData.GetMaxLine())
             {
-                ThreadFinish = true;
                 return;
             }
 
@@ -109,7 +108,6 @@ public class DataSearch : IDataSearch
             }
             if (SaveData.Count >= GobalData.GetMaxLine())
             {
-                ThreadFinish = true;
                 return;
             }
 
@@ -123,7 +121,6 @@ public class DataSearch : IDataSearch
             }
             if (SaveData.Count >= GobalData.GetMaxLine())
             {
-                ThreadFinish = true;
                 return;
             }
 
@@ -131,7 +128,6 @@ public class DataSearch : IDataSearch
             {
                 insertDocToFile();
             }
-            ThreadFinish = true;
         }
         catch (Exception)
         {
@@ -139,6 +135,8 @@ public class DataSearch : IDataSearch
         }
         finally
         {
+            // Every way out of the search, an early stop included, closes the connection and
+            // marks the search finished here.
             conn.Close();
             ThreadFinish = true;
         }
